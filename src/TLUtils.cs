@@ -25,9 +25,7 @@ namespace Assets.Code
 
             if (go.TryGetComponent(out PlayableDirector director))
             {
-                // A hard cast, so a binding of another type throws InvalidCastException instead of
-                // returning false.
-                binding = (T)director.GetGenericBinding(track);
+                binding = director.GetGenericBinding(track) as T;
                 if (binding != null && !string.IsNullOrEmpty(binding.name))
                 {
                     string name = track.GetType().ToString();

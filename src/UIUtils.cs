@@ -6,8 +6,7 @@ namespace Assets.Code
     public static class UIUtils
     {
         /// <summary>
-        /// Anchors span the whole parent. Offsets are left unchanged, so it only covers the screen
-        /// when they are already zero.
+        /// Anchors span the whole parent and the offsets are zeroed, so it covers the screen.
         /// </summary>
         public static void FillScreen(this Image img)
         {
@@ -15,6 +14,8 @@ namespace Assets.Code
             rt.anchorMin = new Vector2(0, 0);
             rt.anchorMax = new Vector2(1, 1);
             rt.pivot = new Vector2(.5f, .5f);
+            rt.offsetMin = new Vector2(0, 0);
+            rt.offsetMax = new Vector2(0, 0);
         }
     }
 }

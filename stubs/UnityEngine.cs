@@ -83,7 +83,7 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
-        public Vector2 anchorMin, anchorMax, pivot;
+        public Vector2 anchorMin, anchorMax, pivot, offsetMin, offsetMax;
     }
 
     public struct Vector2

@@ -59,10 +59,13 @@ namespace Assets.Code.Tests
         public void ManagerCarriesTheBlendInItsImageColour()
         {
             var go = new GameObject("Ink");
+            var rect = (RectTransform)go.transform;
+            rect.offsetMin = rect.offsetMax = new Vector2(5, 5);
             var manager = go.AddComponent<DissolveManager>();
             var image = go.GetComponent<Image>();
-            var rect = (RectTransform)go.transform;
             Assert.Equal(new Vector2(1, 1), rect.anchorMax);
+            Assert.Equal(new Vector2(0, 0), rect.offsetMin);
+            Assert.Equal(new Vector2(0, 0), rect.offsetMax);
             Assert.Equal("VFX/UI/UIInkDissolve", image.material.shader.name);
 
             manager.m_TMP = go.AddComponent<TMP_Text>();
@@ -72,6 +75,10 @@ namespace Assets.Code.Tests
             Assert.Equal(new Color(0.75f, 1, 1, 0.6f), image.color);
             Assert.Equal(0.6f, image.Alpha());
             Assert.Equal(image.color, manager.m_TMP.color);
+            manager.m_Invert = false;
+            manager.enabled = false;
+            Assert.Equal(0, manager.Blend);
+            Assert.Equal(0, image.color.r);
 
             var own = new GameObject("Own");
             var material = new Material(null);
@@ -102,8 +109,13 @@ namespace Assets.Code.Tests
             var go = new GameObject("Director");
             Assert.False(track.PrepTrack(go, out DissolveManager binding));
 
+            var director = go.AddComponent<PlayableDirector>();
+            director.SetGenericBinding(track, new GameObject("Other").AddComponent<Image>());
+            Assert.False(track.PrepTrack(go, out binding));
+            Assert.Equal("Track", track.name);
+
             var manager = new GameObject("Ink").AddComponent<DissolveManager>();
-            go.AddComponent<PlayableDirector>().SetGenericBinding(track, manager);
+            director.SetGenericBinding(track, manager);
             Assert.True(track.PrepTrack(go, out binding));
             Assert.Same(manager, binding);
             Assert.Equal("Ink DissolveTrack", track.name);

@@ -72,9 +72,7 @@ namespace Assets.Code.Rendering
             get => m_Blend;
             set
             {
-                // Ignored while disabled, so OnDisable's reset runs with enabled already false and
-                // does not change m_Blend.
-                if (enabled && m_Blend != value)
+                if (m_Blend != value)
                 {
                     m_Blend = value;
                     Initialize();
