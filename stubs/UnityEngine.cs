@@ -151,8 +151,21 @@ namespace UnityEngine.UI
 {
     public class Image : MonoBehaviour
     {
+        private static readonly Material s_DefaultMaterial = new Material(null);
+        private Material m_Material;
+
         public Color color = new Color(1, 1, 1, 1);
-        public Material material;
+
+        public Material defaultMaterial => s_DefaultMaterial;
+
+        /// <summary>
+        /// As in the engine, gives the default UI material while none is assigned.
+        /// </summary>
+        public Material material
+        {
+            get => m_Material ? m_Material : defaultMaterial;
+            set => m_Material = value;
+        }
     }
 }
 

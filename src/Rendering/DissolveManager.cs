@@ -27,6 +27,8 @@ namespace Assets.Code.Rendering
         private void OnEnable()
         {
             Initialize();
+            // m_Blend may already be 0, so make the setter apply the zero state to the image.
+            m_Blend = -1;
             Blend = 0;
         }
 
@@ -57,7 +59,7 @@ namespace Assets.Code.Rendering
                 if (m_Image && !m_Material)
                 {
                     m_Material = m_Image.material;
-                    if (!m_Material)
+                    if (m_Material == m_Image.defaultMaterial)
                     {
                         m_Material = new Material(Shader.Find(SHADER));
                         m_Image.material = m_Material;
@@ -95,12 +97,14 @@ namespace Assets.Code.Rendering
         }
 
         /// <summary>
-        /// Lets the timeline record and restore the image colour it drives in edit mode.
+        /// Lets the timeline record and restore the image and text colours it drives in edit mode.
         /// </summary>
         public void AddPlayableProperties(IPropertyCollector propertyCollector)
         {
             Initialize();
             propertyCollector.AddFromName<Image>(gameObject, "m_Color");
+            if (m_TMP)
+                propertyCollector.AddFromName<TMP_Text>(m_TMP.gameObject, "m_fontColor");
         }
     }
 }
