@@ -43,9 +43,7 @@ namespace Assets.Code.Rendering
         /// </summary>
         private void Initialize(bool reload = false)
         {
-            // A non-short-circuit OR; both operands are plain bools, so the result is the same as
-            // with ||.
-            if (!m_Initialized | reload)
+            if (!m_Initialized || reload)
             {
                 if (!m_Image)
                     m_Image = GetComponent<Image>();
