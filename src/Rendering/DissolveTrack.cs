@@ -21,10 +21,10 @@ namespace Assets.Code.Rendering
         public override void GatherProperties(PlayableDirector director, IPropertyCollector driver)
         {
             base.GatherProperties(director, driver);
-            var director_binding = director.GetGenericBinding(this) as DissolveManager;
+            var binding = director.GetGenericBinding(this) as DissolveManager;
             // Skips tracks with no binding or a binding of a different type.
-            if (director_binding is not null)
-                director_binding.AddPlayableProperties(driver);
+            if (binding is not null)
+                binding.AddPlayableProperties(driver);
         }
     }
 }
